@@ -28,8 +28,8 @@ namespace ObvaVia
         public AppChose(string ServerURL_in, string ApiType_in, License lice_In)
         {
             InitializeComponent();
-            string ServerURL = ServerURL_in;
-            string ApiType = ApiType_in;
+            ServerURL = ServerURL_in;
+            ApiVer = ApiType_in;
             lice = lice_In;
             ChosePanel_Initial();
         }
