@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
@@ -43,15 +44,20 @@ namespace ReadData
             e.Result = Paras[1];
         }
 
-        //解压到目录，覆盖已有文件，返回解压清单
+        //解压到目录，覆盖已有文件，返回解压清单；跳过落在目录之外的条目
         public string UnZipped(string ZipPath, string Folder)
         {
             string Ret = "";
+            string Root = Path.GetFullPath(Folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             using (ZipArchive Zip = ZipFile.OpenRead(ZipPath))
             {
                 foreach (ZipArchiveEntry Entry in Zip.Entries)
                 {
-                    string Target = Path.Combine(Folder, Entry.FullName);
+                    string Target = Path.GetFullPath(Path.Combine(Folder, Entry.FullName));
+                    if (!Target.StartsWith(Root, StringComparison.Ordinal))
+                    {
+                        continue;
+                    }
                     Directory.CreateDirectory(Path.GetDirectoryName(Target));
                     if (Entry.Name != "")
                     {

@@ -26,7 +26,7 @@ namespace ObvaVia.Tests
         }
 
         [Fact]
-        public void UnZipped_OverwritesAnInstalledApp()
+        public void UnZipped_OverwritesAnInstalledAppAndStaysInItsFolder()
         {
             string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
             FileHelper FH = new FileHelper();
@@ -34,13 +34,19 @@ namespace ObvaVia.Tests
             {
                 string Zip = Path.Combine(Folder, "APP0" + Version + ".zip");
                 using (ZipArchive Archive = ZipFile.Open(Zip, ZipArchiveMode.Create))
-                using (StreamWriter Writer = new StreamWriter(Archive.CreateEntry("bin/a.txt").Open()))
                 {
-                    Writer.Write(Version);
+                    foreach (string Name in new[] { "bin/a.txt", "../out.txt" })
+                    {
+                        using (StreamWriter Writer = new StreamWriter(Archive.CreateEntry(Name).Open()))
+                        {
+                            Writer.Write(Version);
+                        }
+                    }
                 }
                 Assert.Contains("a.txt", FH.UnZipped(Zip, Folder + "\\APP\\"));
             }
             Assert.Equal("2", File.ReadAllText(Path.Combine(Folder, "APP", "bin", "a.txt")));
+            Assert.False(File.Exists(Path.Combine(Folder, "out.txt")));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -86,7 +87,7 @@ namespace ObvaVia.Tests
         }
 
         [Fact]
-        public void AppChose_ListsAppsAndOpensTheInstalledOne()
+        public void AppChose_ListsAppsOpensTheInstalledOneAndReportsAFailedInstall()
         {
             using (AppChose Form = new AppChose(Server.URL, "/API1/", Granted))
             {
@@ -107,6 +108,22 @@ namespace ObvaVia.Tests
                 Assert.Equal(new[] { "APP02", "bob" }, new[] { Args[0], Args[1] });
                 Assert.StartsWith(new HardwareHelper().GetMacAddress() + ",", new SecStrHelper().DESLite(false, Args[2]));
                 Assert.Equal("S2", Args[4]);
+
+                //服务器无 APP01 程序包：安装失败要提示，按钮恢复可用
+                int Boxes = 0;
+                System.Windows.Forms.Timer Closer = new System.Windows.Forms.Timer();
+                Closer.Interval = 100;
+                Closer.Tick += (s, e) => { foreach (Form Box in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToArray()) { Box.Close(); Boxes++; } };
+                Closer.Start();
+                ((Button)Form.Controls.Find("CheckAPP01", true)[0]).PerformClick();
+                for (int i = 0; i < 100 && !Form.Controls.Find("CheckAPP01", true)[0].Enabled; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+                Closer.Stop();
+                Assert.True(Form.Controls.Find("CheckAPP01", true)[0].Enabled);
+                Assert.Equal(1, Boxes);
             }
         }
 

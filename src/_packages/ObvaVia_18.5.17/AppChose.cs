@@ -221,6 +221,14 @@ namespace ObvaVia
         private void BGWDownloadApp_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             PBUpdate.Value = PBUpdate.Maximum;
+            //下载失败：提示并恢复按钮
+            if (e.Error != null)
+            {
+                MessageBox.Show("程序更新失败!" + "\n" + e.Error.Message);
+                this.PButtonArea.Controls.Clear();
+                ChosePanel_Initial();
+                return;
+            }
 
             string AppCode = Path.GetFileNameWithoutExtension(e.Result.ToString());//获取传出文件名称;
             //程序更新完毕后重新获取AppInformation
